@@ -93,8 +93,7 @@ public class LevelSelection : MonoBehaviour {
 	{
 		Current.SetActive (false);
 		BlackScreen.SetActive (true);
-		// LeanTween.alpha here receives 255 rather than 1 as its target.
-		LeanTween.alpha (BlackScreen.GetComponent<RectTransform>(), 255f, 0.25f);
+		LeanTween.alpha (BlackScreen.GetComponent<RectTransform>(), 1f, 0.25f);
 		Next.SetActive (true);
 	}
 
@@ -102,7 +101,7 @@ public class LevelSelection : MonoBehaviour {
 	{	
 		Current.SetActive (false);
 		BlackScreen.SetActive (true);
-		LeanTween.alpha (BlackScreen.GetComponent<RectTransform>(), 255f, 0.25f);
+		LeanTween.alpha (BlackScreen.GetComponent<RectTransform>(), 1f, 0.25f);
 		Back.SetActive (true);
 	}
 

@@ -124,7 +124,7 @@ public class VehicalSelection : MonoBehaviour
 
         Current.SetActive(false);
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
         Next.SetActive(true);
     }
 
@@ -132,7 +132,7 @@ public class VehicalSelection : MonoBehaviour
     {
         Current.SetActive(false);
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
         Back.SetActive(true);
     }
 
@@ -153,7 +153,7 @@ public class VehicalSelection : MonoBehaviour
             BusNumber--;
             Busues[BusNumber].SetActive(true);
             // A missing key reads as 0, so a bus counts as locked until "V{n}L" is set to 1.
-            ss = "V" + BusNumber + "L";
+            ss = "V" + (BusNumber + 1) + "L";
             Lock.SetActive(false);
             UnlockBtn.SetActive(false);
             priceTxt.text = VehicalPrices[BusNumber].ToString();
@@ -163,7 +163,7 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
+            ss = "V" + (BusNumber + 1) + "L";
             if (PlayerPrefs.GetInt(ss)==0)
             {
                 Lock.SetActive(true);
@@ -181,7 +181,7 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
+            ss = "V" + (BusNumber + 1) + "L";
             if (PlayerPrefs.GetInt(ss) == 0)
             {
                 Lock.SetActive(true);
@@ -199,7 +199,7 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
+            ss = "V" + (BusNumber + 1) + "L";
             if (PlayerPrefs.GetInt(ss) == 0)
             {
                 Lock.SetActive(true);
@@ -217,7 +217,7 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
+            ss = "V" + (BusNumber + 1) + "L";
             if (PlayerPrefs.GetInt(ss) == 0)
             {
                 Lock.SetActive(true);
@@ -236,14 +236,14 @@ public class VehicalSelection : MonoBehaviour
     {
        
         
-        // Right only moves from buses 0 to 3, so BusNumber never goes above 4 this way. Busues and
-        // VehicalPrices need at least five entries.
+        // Right only moves from buses 0 to 4, so BusNumber never goes above 5 this way. Busues and
+        // VehicalPrices need at least six entries.
         if (BusNumber==0)
         {
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
+            ss = "V" + (BusNumber + 1) + "L";
             if (PlayerPrefs.GetInt(ss) == 0)
             {
                 Lock.SetActive(true);
@@ -261,7 +261,7 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
+            ss = "V" + (BusNumber + 1) + "L";
             if (PlayerPrefs.GetInt(ss) == 0)
             {
                 Lock.SetActive(true);
@@ -279,7 +279,7 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
+            ss = "V" + (BusNumber + 1) + "L";
             if (PlayerPrefs.GetInt(ss) == 0)
             {
                 Lock.SetActive(true);
@@ -292,12 +292,12 @@ public class VehicalSelection : MonoBehaviour
             }
             priceTxt.text = VehicalPrices[BusNumber].ToString();
         }
-        else if (BusNumber == 3)
+        else if (BusNumber == 3 || BusNumber == 4)
         {
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + BusNumber + "L";
+            ss = "V" + (BusNumber + 1) + "L";
             if (PlayerPrefs.GetInt(ss) == 0)
             {
                 Lock.SetActive(true);
@@ -327,7 +327,7 @@ public class VehicalSelection : MonoBehaviour
             PlayerPrefs.SetInt("PlayerCoins", playercoins);
             MainUtill.PlayBuySound = true;
 
-            string s = "V"+BusNumber+"L";
+            string s = "V"+(BusNumber+1)+"L";
 
             // This marks the bus as owned. It is written after the reduced balance has been saved.
             PlayerPrefs.SetInt(s, 1);
