@@ -58,10 +58,10 @@ namespace UnityEngine
         /// <summary>Calls the named method on every script of this object, with value as its argument if it takes one.</summary>
         public void SendMessage(string methodName, object value = null)
         {
-            var receivers = components.OfType<MonoBehaviour>().Where(b => Engine.Method(b, methodName) != null).ToList();
+            var receivers = components.OfType<MonoBehaviour>().Select(b => (b, method: Engine.Method(b, methodName))).Where(r => r.method != null).ToList();
             if (receivers.Count == 0) Console.WriteLine($"SendMessage {methodName} has no receiver!");
-            foreach (var receiver in receivers)
-                Engine.Call(receiver, methodName, Engine.Method(receiver, methodName).GetParameters().Length == 0 ? null : new[] { value });
+            foreach (var (receiver, method) in receivers)
+                method.Invoke(receiver, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : new[] { value }, null);
         }
     }
 
@@ -246,7 +246,7 @@ namespace UnityEngine
         internal static MethodInfo Method(object target, string name) =>
             target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
-        internal static object Call(object target, string name, object[] arguments = null) =>
-            Method(target, name)?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, arguments, null);
+        internal static object Call(object target, string name) =>
+            Method(target, name)?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
     }
 }
