@@ -40,7 +40,7 @@ public class VehicalSelection : MonoBehaviour
 
     public GameObject[] Busues = {};
 
-    private string ss = string.Empty;
+    private string lockKey = string.Empty;
 
     
     private void OnEnable()
@@ -153,7 +153,7 @@ public class VehicalSelection : MonoBehaviour
             BusNumber--;
             Busues[BusNumber].SetActive(true);
             // A missing key reads as 0, so a bus counts as locked until "V{n}L" is set to 1.
-            ss = "V" + (BusNumber + 1) + "L";
+            lockKey = "V" + (BusNumber + 1) + "L";
             Lock.SetActive(false);
             UnlockBtn.SetActive(false);
             priceTxt.text = VehicalPrices[BusNumber].ToString();
@@ -163,8 +163,8 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + (BusNumber + 1) + "L";
-            if (PlayerPrefs.GetInt(ss)==0)
+            lockKey = "V" + (BusNumber + 1) + "L";
+            if (PlayerPrefs.GetInt(lockKey)==0)
             {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
@@ -181,8 +181,8 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + (BusNumber + 1) + "L";
-            if (PlayerPrefs.GetInt(ss) == 0)
+            lockKey = "V" + (BusNumber + 1) + "L";
+            if (PlayerPrefs.GetInt(lockKey) == 0)
             {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
@@ -199,8 +199,8 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + (BusNumber + 1) + "L";
-            if (PlayerPrefs.GetInt(ss) == 0)
+            lockKey = "V" + (BusNumber + 1) + "L";
+            if (PlayerPrefs.GetInt(lockKey) == 0)
             {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
@@ -217,8 +217,8 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber--;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + (BusNumber + 1) + "L";
-            if (PlayerPrefs.GetInt(ss) == 0)
+            lockKey = "V" + (BusNumber + 1) + "L";
+            if (PlayerPrefs.GetInt(lockKey) == 0)
             {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
@@ -243,8 +243,8 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + (BusNumber + 1) + "L";
-            if (PlayerPrefs.GetInt(ss) == 0)
+            lockKey = "V" + (BusNumber + 1) + "L";
+            if (PlayerPrefs.GetInt(lockKey) == 0)
             {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
@@ -261,8 +261,8 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + (BusNumber + 1) + "L";
-            if (PlayerPrefs.GetInt(ss) == 0)
+            lockKey = "V" + (BusNumber + 1) + "L";
+            if (PlayerPrefs.GetInt(lockKey) == 0)
             {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
@@ -279,8 +279,8 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + (BusNumber + 1) + "L";
-            if (PlayerPrefs.GetInt(ss) == 0)
+            lockKey = "V" + (BusNumber + 1) + "L";
+            if (PlayerPrefs.GetInt(lockKey) == 0)
             {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
@@ -297,8 +297,8 @@ public class VehicalSelection : MonoBehaviour
             Busues[BusNumber].SetActive(false);
             BusNumber++;
             Busues[BusNumber].SetActive(true);
-            ss = "V" + (BusNumber + 1) + "L";
-            if (PlayerPrefs.GetInt(ss) == 0)
+            lockKey = "V" + (BusNumber + 1) + "L";
+            if (PlayerPrefs.GetInt(lockKey) == 0)
             {
                 Lock.SetActive(true);
                 UnlockBtn.SetActive(true);
