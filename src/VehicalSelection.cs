@@ -327,10 +327,8 @@ public class VehicalSelection : MonoBehaviour
             PlayerPrefs.SetInt("PlayerCoins", playercoins);
             MainUtill.PlayBuySound = true;
 
-            string s = "V"+(BusNumber+1)+"L";
-
             // This marks the bus as owned. It is written after the reduced balance has been saved.
-            PlayerPrefs.SetInt(s, 1);
+            PlayerPrefs.SetInt("V"+(BusNumber+1)+"L", 1);
             userCoin.text = playercoins.ToString();
             Lock.SetActive(false);
             UnlockBtn.SetActive(false);
