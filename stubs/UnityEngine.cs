@@ -139,28 +139,31 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
-    /// <summary>Saved values, kept in the plain file PlayerPrefs.txt in the working folder.</summary>
+    /// <summary>Saved values, read once from the plain file PlayerPrefs.txt in the working folder and written back on each change.</summary>
     public static class PlayerPrefs
     {
         const string Path = "PlayerPrefs.txt";
 
-        static Dictionary<string, int> Read() => File.Exists(Path)
+        static readonly Dictionary<string, int> prefs = File.Exists(Path)
             ? File.ReadAllLines(Path).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1]))
             : new Dictionary<string, int>();
 
-        static void Write(Dictionary<string, int> prefs) => File.WriteAllLines(Path, prefs.Select(pair => pair.Key + "=" + pair.Value));
+        static void Write() => File.WriteAllLines(Path, prefs.Select(pair => pair.Key + "=" + pair.Value));
 
-        public static int GetInt(string key) => Read().TryGetValue(key, out var value) ? value : 0;
-        public static bool HasKey(string key) => Read().ContainsKey(key);
+        public static int GetInt(string key) => prefs.TryGetValue(key, out var value) ? value : 0;
+        public static bool HasKey(string key) => prefs.ContainsKey(key);
 
         public static void SetInt(string key, int value)
         {
-            var prefs = Read();
             prefs[key] = value;
-            Write(prefs);
+            Write();
         }
 
-        public static void DeleteAll() => Write(new Dictionary<string, int>());
+        public static void DeleteAll()
+        {
+            prefs.Clear();
+            Write();
+        }
     }
 
     public static class Application
